@@ -405,6 +405,8 @@ public class GameLogicOLD : MonoBehaviour
 
         P_CurrentLevelObj.transform.SetParent(mLevelRoot.transform);
 
+        m_spawnedUnits.AddRange(P_CurrentLevelObj.GetComponentsInChildren<UnitHandler>());
+
         mMusic.enabled = false;
 
         move.enabled = true;

@@ -85,9 +85,9 @@ public class PlacementMenu : MonoBehaviour {
         bool isCampaign = MainMenuHandler.Instance.CurrentMenuState == MainMenuHandler.MenuState.Campaign;
         OnlyActiveIfCampaign[] components = base.GetComponentsInChildren<OnlyActiveIfCampaign>(true);
         foreach (OnlyActiveIfCampaign cmp in components){
-            // These objects are hidden while the main menu is in Campaign state and shown
+            // These objects are shown while the main menu is in Campaign state and hidden
             // otherwise.
-            cmp.gameObject.SetActive(!isCampaign);
+            cmp.gameObject.SetActive(isCampaign);
         }
     }
 

@@ -1,0 +1,45 @@
+// Stand-ins for UnityEngine.Screen, Resolution, Cursor and Application.
+namespace UnityEngine
+{
+	public struct Resolution
+	{
+		public int width { get; internal set; }
+		public int height { get; internal set; }
+	}
+
+	public static class Screen
+	{
+		public static int width { get; private set; } = 1920;
+		public static int height { get; private set; } = 1080;
+		public static Resolution currentResolution => new Resolution { width = width, height = height };
+
+		public static void SetResolution(int width, int height)
+		{
+			Screen.width = width;
+			Screen.height = height;
+		}
+	}
+
+	public enum CursorLockMode
+	{
+		None,
+		Locked,
+		Confined
+	}
+
+	public static class Cursor
+	{
+		public static bool visible { get; set; } = true;
+		public static CursorLockMode lockState { get; set; }
+	}
+
+	public static class Application
+	{
+		public static bool isEditor => false;
+
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+		}
+	}
+}
