@@ -146,6 +146,19 @@ public static class Host
         Frames(1);
     }
 
+    /// <summary>What the screen shows of an object: the texts in and below it.</summary>
+    public static string Show(string name, int index = 0)
+    {
+        List<string> texts = new List<string>();
+        foreach (Text text in Require(name, index).GetComponentsInChildren<Text>())
+        {
+            texts.Add(text.text);
+        }
+        string shown = string.Join(" | ", texts);
+        Console.WriteLine(name + ": " + shown);
+        return shown;
+    }
+
     /// <summary>
     /// Runs one line of the input file. Returns false for a line it does not know.
     /// </summary>
@@ -169,6 +182,7 @@ public static class Host
             case "slider": SetSlider(w[1], Float(w[2])); return true;
             case "toggle": SetToggle(w[1], w[2] == "on"); return true;
             case "dropdown": SetDropdown(w[1], Int(w[2])); return true;
+            case "show": Show(w[1], index); return true;
             case "until": FramesUntil(() => Find(w[1]) != null, Int(w[2])); return true;
             default: return false;
         }

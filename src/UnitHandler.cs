@@ -103,7 +103,7 @@ public class UnitHandler : MonoBehaviour
         }
 
         mHealth -= damage;
-        Debug.Log(name + " took " + damage + " " + damageType + " damage");
+        Debug.Log(name + " of team " + team + " took " + damage + " " + damageType + " damage");
 
         if (FightEventsTracker.Instance != null)
         {
@@ -130,7 +130,7 @@ public class UnitHandler : MonoBehaviour
         {
             eye.Die();
         }
-        Debug.Log(name + " died");
+        Debug.Log(name + " of team " + team + " died");
     }
 
     /// <summary>
