@@ -57,6 +57,25 @@ public static class Host
         Frames(1);
     }
 
+    /// <summary>An axis (mouse movement, scroll wheel) held for one frame.</summary>
+    public static void Axis(string axis, float value)
+    {
+        Input.SetAxis(axis, value);
+        Frames(1);
+        Input.SetAxis(axis, 0);
+    }
+
+    /// <summary>The controller's left stick and action buttons, held until set again.</summary>
+    public static void Pad(float stickX, float stickY, bool action1, bool action2)
+    {
+        InControl.InputDevice device = InControl.InputManager.ActiveDevice;
+        device.LeftStickX.SetValue(stickX);
+        device.LeftStickY.SetValue(stickY);
+        device.Action1.SetValue(action1 ? 1 : 0);
+        device.Action2.SetValue(action2 ? 1 : 0);
+        Frames(1);
+    }
+
     /// <summary>The index-th active object with that name, in creation order; null when there is none.</summary>
     public static GameObject Find(string name, int index = 0)
     {
@@ -182,6 +201,9 @@ public static class Host
             case "slider": SetSlider(w[1], Float(w[2])); return true;
             case "toggle": SetToggle(w[1], w[2] == "on"); return true;
             case "dropdown": SetDropdown(w[1], Int(w[2])); return true;
+            case "look": Input.SetAxis("Mouse X", Float(w[1])); Axis("Mouse Y", Float(w[2])); Input.SetAxis("Mouse X", 0); return true;
+            case "scroll": Axis("Mouse ScrollWheel", Float(w[1])); return true;
+            case "pad": Pad(Float(w[1]), Float(w[2]), w[3] == "1", w[4] == "1"); return true;
             case "show": Show(w[1], index); return true;
             case "until": FramesUntil(() => Find(w[1]) != null, Int(w[2])); return true;
             default: return false;

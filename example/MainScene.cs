@@ -38,7 +38,7 @@ public static class MainScene
         Make.Set(menuSounds, "mClickSound", "event:/UI/Click");
         Make.Obj("GameMode", systems).AddComponent<GameMode>();
 
-        GameObject music = Make.Obj("Music", systems);
+        GameObject music = Make.Obj("MusicHandler", systems);
         MusicHandler musicHandler = music.AddComponent<MusicHandler>();
         Make.Set(musicHandler, "mWinMusic", "event:/Music/Win");
         Make.Set(musicHandler, "mLoseMusic", "event:/Music/Lose");
@@ -295,7 +295,10 @@ public static class MainScene
         Make.Set(tracker, "mDefaultCameraPositon", home.transform);
         Make.Set(tracker, "mTimeToCheckDamage", 3f);
 
-        MonoBehaviour[] battleScripts = { firstPerson, damageCamera, tracker };
+        // The tracker's automatic camera would undo the damage camera's modes and the slow motion
+        // every frame, so it waits switched off; it still collects the damage.
+        tracker.enabled = false;
+        MonoBehaviour[] battleScripts = { firstPerson, damageCamera };
         foreach (MonoBehaviour script in battleScripts)
         {
             script.enabled = false;
@@ -309,7 +312,7 @@ public static class MainScene
         KeepShitInView framing = keepInView.AddComponent<KeepShitInView>();
         Make.Set(framing, "mTestPoint", Make.Obj("KeepInViewPoint", parent).transform);
         Make.Set(framing, "mBattleFieldCenter", Make.Obj("KeepInViewCenter", parent).transform);
-        Make.Set(framing, "mMaxZoomIn", 5f);
+        Make.Set(framing, "mMaxZoomIn", 20f);
 
         GameObject aspectCam = Make.Obj("AspectCam", parent);
         aspectCam.AddComponent<Camera>().enabled = false;

@@ -143,7 +143,6 @@ public static class Prefabs
         for (int i = 0; i < hwacha.arrows.Length; i++)
         {
             hwacha.arrows[i] = Make.Obj("Arrow" + i, hwacha.transform, new Vector3(-0.45f + 0.3f * i, 0, 0));
-            hwacha.arrows[i].transform.localRotation = Quaternion.Euler(-8, 0, 0);
         }
         Make.Set(hwacha, "mHwachaHitSound", "event:/Warmachines/ArrowHit");
         Make.Set(hwacha, "mHwachaGroundHitSound", "event:/Warmachines/ArrowGround");
@@ -162,6 +161,7 @@ public static class Prefabs
         projectile.upForce = 3;
         projectile.dmg = 40;
         projectile.pierce = true;
+        projectile.spawn = string.Empty;
         projectile.mask = ~(1 << Make.PlacementLayer);
         Make.Set(projectile, "mProjectileName", "arrow");
     }

@@ -121,10 +121,10 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         {
             for (int i = 0; i < mAllDamageEvents.Count; i++)
             {
-                DamageEvent damageEvent = mAllDamageEvents[i];
+                DamageEvent damageEvent = mAllDamageEvents[mAllDamageEvents.Count - 1 - i];
 
-                // Both checks share the same loop and index, so each one resets on index 0 and
-                // then runs its own window.
+                // Newest first. Both checks share the same loop and index, so each one resets on
+                // index 0 and then runs its own window.
                 CheckBattleCenter(damageEvent, i, mAllDamageEvents.Count);
 
                 CheckDamageAmount(damageEvent, i, mAllDamageEvents.Count);

@@ -62,11 +62,12 @@ public class Localizer : MonoBehaviour
     }
 
     /// <summary>
-    /// Every active text that shows a phrase of any language gets that phrase in the current one.
+    /// Every text, on hidden screens and prefabs too, that shows a phrase of any language gets that
+    /// phrase in the current one.
     /// </summary>
     public void SetScenePhrases()
     {
-        foreach (Text text in FindObjectsOfType<Text>())
+        foreach (Text text in Resources.FindObjectsOfTypeAll<Text>())
         {
             foreach (string[] phrases in m_phrases.Values)
             {

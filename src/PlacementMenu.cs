@@ -155,6 +155,11 @@ public class PlacementMenu : MonoBehaviour {
         { 
             Enable(true);
             LevelLoaderHandler.Instance.NextLevel();
+            // The game-over screen switched every camera off before moving on.
+            foreach (var cam in mCameras)
+            {
+                cam.enabled = true;
+            }
         }
     }
 

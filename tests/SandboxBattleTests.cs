@@ -3,6 +3,10 @@ using Xunit;
 
 public class SandboxBattleTests : Game
 {
+    static UnitLayout Layout => PlacementMenu.Instance.GetComponentInChildren<Builder>(true).CurrentUnitLayoutToPlay;
+
+    static int LivingUnits => Object.FindObjectsOfType<UnitHandler>().Length;
+
     [Fact]
     public void MenuToVictoryAndBack()
     {
@@ -19,6 +23,85 @@ public class SandboxBattleTests : Game
         Host.Click("Done");
         Assert.False(StartManager.Instance.Playing);
         Assert.NotNull(Host.Find("StartButton"));
-        Assert.Equal(3, Object.FindObjectOfType<Builder>().CurrentUnitLayoutToPlay.Units.Count);
+        Assert.Equal(3, Layout.Units.Count);
+    }
+
+    [Fact]
+    public void StartNeedsUnitsInBothTeams()
+    {
+        OpenSandbox();
+        Place(0, Red[0]);
+        Host.Click("StartButton");
+        Host.Click("ClearRed");
+        Place(0, Blue[0]);
+        Host.Click("StartButton");
+        Assert.False(StartManager.Instance.Playing);
+        Assert.Equal(0, LivingUnits);
+        Assert.NotNull(Host.Find("StartButton"));
+
+        Place(0, Red[0]);
+        Host.Click("StartButton");
+        Assert.True(StartManager.Instance.Playing);
+        Assert.Equal(2, LivingUnits);
+    }
+
+    [Fact]
+    public void EscapeEndsBattleKeepingLayout()
+    {
+        OpenSandbox();
+        Place(1, Red[0]);
+        Place(0, Blue[0]);
+        Host.Click("StartButton");
+        Host.Frames(20);
+        Host.Key(KeyCode.Escape);
+        Assert.False(StartManager.Instance.Playing);
+        Assert.Equal(0, LivingUnits);
+        Assert.NotNull(Host.Find("StartButton"));
+        Assert.Equal(2, Layout.Units.Count);
+
+        Host.Click("StartButton");
+        Assert.True(Host.FramesUntil(() => Host.Find("Done") != null, 6000));
+        Host.Key(KeyCode.Escape);
+        Assert.Null(Host.Find("Done"));
+        Assert.False(StartManager.Instance.Playing);
+        Assert.Equal(2, Layout.Units.Count);
+    }
+
+    [Fact]
+    public void ClearAndBackWipeLayout()
+    {
+        OpenSandbox();
+        Place(0, Red[0], Blue[0]);
+        Host.Click("ClearRed");
+        Assert.Empty(Layout.Units);
+        Assert.Empty(Object.FindObjectsOfType<UnitBoxTAG>());
+
+        Place(1, Red[0]);
+        Place(0, Blue[0]);
+        Host.Click("StartButton");
+        Assert.True(Host.FramesUntil(() => Host.Find("Menu") != null, 6000));
+        Host.Click("Menu");
+        Assert.False(StartManager.Instance.Playing);
+        Assert.Empty(Layout.Units);
+        Assert.NotNull(Host.Find("SandboxButton"));
+
+        OpenSandbox();
+        Place(0, Red[0], Blue[0]);
+        Host.Click("BackButton");
+        Assert.Empty(Layout.Units);
+        Assert.NotNull(Host.Find("SandboxButton"));
+        Assert.Null(Host.Find("StartButton"));
+    }
+
+    [Fact]
+    public void EndLevelSaysWhetherALevelWasPlaying()
+    {
+        OpenSandbox();
+        Place(0, Red[0], Blue[0]);
+        Host.Click("StartButton");
+        Assert.True(StartManager.Instance.EndLevel());
+        Assert.False(StartManager.Instance.EndLevel());
+        Host.Frames(1);
+        Assert.Equal(0, LivingUnits);
     }
 }

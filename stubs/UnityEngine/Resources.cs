@@ -51,6 +51,16 @@ namespace UnityEngine
 				&& a.Key.IndexOf('/', key.Length + 1) < 0).ConvertAll(a => a.Value).ToArray();
 		}
 
+		// Every loaded object of the type: on scene objects, active or not, and on the registered assets.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<GameObject> objects = new List<GameObject>(World.Objects);
+			s_assets.ForEach(a => { if (a.Value is GameObject go) World.Subtree(go, objects); });
+			List<T> found = new List<T>();
+			objects.ForEach(go => go.m_components.ForEach(c => { if (c is T t) found.Add(t); }));
+			return found.ToArray();
+		}
+
 		// A file shipped under <app base dir>/Resources, matched without extension and ignoring case.
 		static TextAsset LoadText(string key)
 		{

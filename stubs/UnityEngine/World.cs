@@ -340,7 +340,7 @@ namespace UnityEngine
 			objects.ForEach(g => Objects.Remove(g));
 		}
 
-		static void Subtree(GameObject go, List<GameObject> list)
+		internal static void Subtree(GameObject go, List<GameObject> list)
 		{
 			list.Add(go);
 			foreach (Transform child in go.transform.m_children)
