@@ -66,11 +66,10 @@ public class UIClickBounce : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
 
 	public void OnPointerUp(PointerEventData eventData)
 	{
-		// The z target is 12, not 1.2, so depth scale jumps during the bounce before OnComplete
-		// brings it back to 1.
+		// Bounces up to 1.2 before OnComplete settles it back at the 1.1 hover size.
 		iTween.ValueTo(gameObject,
 		               iTween.Hash("from", transform.localScale,
-		            "to", new Vector3(1.2f, 1.2f, 12),
+		            "to", new Vector3(1.2f, 1.2f, 1.2f),
 		            "onupdatetarget", gameObject,
 		            "onupdate", "BounceTextScale",
 		            "oncompletetarget", gameObject,

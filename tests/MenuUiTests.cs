@@ -27,7 +27,7 @@ public class MenuUiTests : Game
         Assert.Equal(new Vector3(1, 1, 1), button.localScale);
         Host.Click("Map1");
         Host.Frames(3);
-        Assert.True(button.localScale.x > 1.15f && button.localScale.z > 5);
+        Assert.True(button.localScale.x > 1.15f && button.localScale.z < 1.25f);
         Host.Frames(15);
         Assert.Equal(new Vector3(1.1f, 1.1f, 1), button.localScale);
     }
