@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,8 @@ public class SandboxBattleTests : Game
         Assert.True(Host.FramesUntil(() => Host.Find("Done") != null, 6000));
         string message = Host.Show("Message");
         Assert.Contains(message, new[] { "RED VICTORY", "BLUE VICTORY!" });
+        FieldInfo damage = typeof(FightEventsTracker).GetField("mAllDamageEvents", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.NotEmpty((IList)damage.GetValue(FightEventsTracker.Instance));
 
         Host.Click("Done");
         Assert.False(StartManager.Instance.Playing);
