@@ -13,14 +13,10 @@ namespace FMOD
 // FMOD calls return a result code; src ignores every one, so these return void.
 namespace FMOD.Studio
 {
-	public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
+	public enum STOP_MODE { ALLOWFADEOUT }
 
 	public struct CPU_USAGE
 	{
-		public float dspusage;
-		public float streamusage;
-		public float updateusage;
-		public float studiousage;
 	}
 
 	public class System
@@ -68,7 +64,6 @@ namespace FMOD.Studio
 	{
 		private readonly Dictionary<string, float> m_parameters = new Dictionary<string, float>();
 		private ATTRIBUTES_3D m_attributes;
-		internal Transform m_attachedTo;
 
 		internal EventInstance(string path)
 		{
@@ -103,12 +98,6 @@ namespace FMOD.Studio
 			m_attributes = attributes;
 		}
 
-		// An attached instance follows its transform.
-		public void get3DAttributes(out ATTRIBUTES_3D attributes)
-		{
-			attributes = m_attachedTo != null ? FMODUnity.RuntimeUtils.To3DAttributes(m_attachedTo.gameObject) : m_attributes;
-		}
-
 		public void setParameterValue(string name, float value)
 		{
 			m_parameters[name] = value;
@@ -141,7 +130,7 @@ namespace FMODUnity
 
 		public static void AttachInstanceToGameObject(FMOD.Studio.EventInstance instance, Transform transform, Rigidbody rigidBody)
 		{
-			instance.m_attachedTo = transform;
+			instance.set3DAttributes(transform.gameObject.To3DAttributes());
 		}
 	}
 

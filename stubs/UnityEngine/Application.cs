@@ -9,15 +9,9 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 1920;
-		public static int height { get; private set; } = 1080;
+		public static int width => 1920;
+		public static int height => 1080;
 		public static Resolution currentResolution => new Resolution { width = width, height = height };
-
-		public static void SetResolution(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
 	}
 
 	public enum CursorLockMode

@@ -45,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public Rect rect => new Rect(0f, 0f, 1f, 1f);
-		public float nearClipPlane => 0.3f;
 
 		float TanHalfFov => MathF.Tan(m_fieldOfView * 0.5f * Mathf.Deg2Rad);
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public Transform transform => m_gameObject?.transform;
 		public string tag => m_gameObject.tag;
 
-		public bool CompareTag(string tag) => m_gameObject.tag == tag;
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();

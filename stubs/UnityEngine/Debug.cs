@@ -17,11 +17,6 @@ namespace UnityEngine
 			Log(message);
 		}
 
-		public static void LogWarning(object message)
-		{
-			Console.Out.WriteLine(Text(message));
-		}
-
 		public static void LogError(object message)
 		{
 			Console.Error.WriteLine(Text(message));

@@ -18,11 +18,6 @@ namespace UnityEngine.Events
 			m_calls.Add(call);
 		}
 
-		public void RemoveAllListeners()
-		{
-			m_calls.Clear();
-		}
-
 		public void Invoke()
 		{
 			foreach (UnityAction call in m_calls.ToArray())
@@ -40,11 +35,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> call)
 		{
 			m_calls.Add(call);
-		}
-
-		public void RemoveAllListeners()
-		{
-			m_calls.Clear();
 		}
 
 		public void Invoke(T0 arg0)

@@ -16,11 +16,6 @@ namespace UnityEngine
 			World.Step(c);
 			return c;
 		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			World.Finish(routine);
-		}
 	}
 
 	public sealed class Coroutine

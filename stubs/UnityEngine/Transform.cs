@@ -78,7 +78,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => m_parent is null ? this : m_parent.root;
-		public int childCount => m_children.Count;
 
 		public Transform GetChild(int index) => m_children[index];
 

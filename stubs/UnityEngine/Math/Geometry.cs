@@ -62,7 +62,6 @@ namespace UnityEngine
 		public Vector3 origin { get; }
 		public Vector3 direction { get; }
 
-		public Vector3 GetPoint(float distance) => origin + direction * distance;
 	}
 
 	public struct LayerMask

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / MathF.PI;
 
 		public static float Abs(float f) => MathF.Abs(f);
-		public static float Sin(float f) => MathF.Sin(f);
 		public static float Pow(float f, float p) => MathF.Pow(f, p);
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
@@ -28,8 +27,5 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-
-		public static bool Approximately(float a, float b) =>
-			MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), float.Epsilon * 8f);
 	}
 }
