@@ -76,7 +76,11 @@ public static class Make
 
     public static void Trigger(GameObject go, EventTriggerType type, UnityAction<BaseEventData> call)
     {
-        EventTrigger trigger = go.GetComponent<EventTrigger>() ?? go.AddComponent<EventTrigger>();
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        if (trigger == null)
+        {
+            trigger = go.AddComponent<EventTrigger>();
+        }
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = type;
         entry.callback.AddListener(call);
