@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 
 /// <summary>
@@ -153,9 +154,19 @@ public static class Host
         Frames(1);
     }
 
+    /// <summary>A Toggle takes the value; a ToggleButton is clicked when it shows the other one.</summary>
     public static void SetToggle(string name, bool value)
     {
-        Require(name, 0).GetComponentInChildren<Toggle>().isOn = value;
+        GameObject go = Require(name, 0);
+        ToggleButton button = go.GetComponent<ToggleButton>();
+        if (button == null)
+        {
+            go.GetComponentInChildren<Toggle>().isOn = value;
+        }
+        else if (button.Value != value)
+        {
+            button.OnPointerUp(new PointerEventData(EventSystem.current));
+        }
         Frames(1);
     }
 
@@ -188,23 +199,25 @@ public static class Host
         {
             return true;
         }
-        int index = w.Length > 2 ? Int(w[2]) : 0;
+        // Only the lines that name an object read a third word, as its index.
+        int Index() => w.Length > 2 ? Int(w[2]) : 0;
         switch (w[0])
         {
             case "frames": Frames(Int(w[1])); return true;
             case "key": Key(Enum.Parse<KeyCode>(w[1]), w.Length > 2 ? Int(w[2]) : 1); return true;
             case "mouse": MouseMove(Float(w[1]), Float(w[2])); return true;
             case "click": MouseClick(Float(w[1]), Float(w[2]), w.Length > 3 ? Int(w[3]) : 0); return true;
-            case "ui": Click(w[1], index); return true;
-            case "hover": Hover(w[1], index); return true;
-            case "leave": Leave(w[1], index); return true;
+            case "ui": Click(w[1], Index()); return true;
+            case "hover": Hover(w[1], Index()); return true;
+            case "leave": Leave(w[1], Index()); return true;
             case "slider": SetSlider(w[1], Float(w[2])); return true;
             case "toggle": SetToggle(w[1], w[2] == "on"); return true;
             case "dropdown": SetDropdown(w[1], Int(w[2])); return true;
             case "look": Input.SetAxis("Mouse X", Float(w[1])); Axis("Mouse Y", Float(w[2])); Input.SetAxis("Mouse X", 0); return true;
             case "scroll": Axis("Mouse ScrollWheel", Float(w[1])); return true;
             case "pad": Pad(Float(w[1]), Float(w[2]), w[3] == "1", w[4] == "1"); return true;
-            case "show": Show(w[1], index); return true;
+            case "net" when w[1] == "host" || w[1] == "client": NetworkBehaviour.SetRoles(w[1] == "host", true, true); return true;
+            case "show": Show(w[1], Index()); return true;
             case "until": FramesUntil(() => Find(w[1]) != null, Int(w[2])); return true;
             default: return false;
         }

@@ -298,7 +298,9 @@ public static class MainScene
         // The tracker's automatic camera would undo the damage camera's modes and the slow motion
         // every frame, so it waits switched off; it still collects the damage.
         tracker.enabled = false;
-        MonoBehaviour[] battleScripts = { firstPerson, damageCamera };
+        // The damage camera's free mode turns on free flight and mouse look; as battle scripts they
+        // go off again when play stops.
+        MonoBehaviour[] battleScripts = { firstPerson, damageCamera, rig.GetComponent<PlaybackViewCam>(), rig.GetComponent<MouseLook>() };
         foreach (MonoBehaviour script in battleScripts)
         {
             script.enabled = false;

@@ -74,6 +74,7 @@ public static class Prefabs
         Transform forward = Make.Obj("Forward", torso.transform).transform;
 
         GameObject weapon = Make.Obj("Weapon", torso.transform, new Vector3(0.5f, 0.2f, 0.9f));
+        weapon.tag = "weapon";
         Rigidbody weaponBody = Make.Body(weapon, 8, armored);
         Make.Box(weapon, new Vector3(0.15f, 0.15f, 1f), true);
         TriggerDamage edge = weapon.AddComponent<TriggerDamage>();
@@ -82,6 +83,7 @@ public static class Prefabs
         edge.lifeTime = 100000;
         edge.enterDamage = true;
         GameObject blade = Make.Obj("Blade", weapon.transform);
+        blade.tag = "weapon";
         Make.Box(blade, new Vector3(0.1f, 0.1f, 0.9f));
         CheckForWeaponSounds sounds = blade.AddComponent<CheckForWeaponSounds>();
         Make.Set(sounds, "mWeaponOnWeaponHit", WeaponHit);

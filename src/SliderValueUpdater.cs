@@ -35,6 +35,9 @@ public class SliderValueUpdater : MonoBehaviour, IPointerEnterHandler, IPointerE
 
 		// Keeps the label in step with every value change, including changes made from code.
 		m_slider.onValueChanged.AddListener(delegate { OnValueChanged(); });
+		// OptionsUI may have set the value before this Start (it fills the sliders when the screen
+		// opens), so the label shows it now.
+		OnValueChanged();
 	}
 
 	// Update is called once per frame

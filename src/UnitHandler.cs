@@ -60,10 +60,6 @@ public class UnitHandler : MonoBehaviour
         {
             ownBox = Body;
         }
-    }
-
-    void Start()
-    {
         mHealth = GetComponent<UnitUIInfo>().health;
     }
 

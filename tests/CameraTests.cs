@@ -50,8 +50,10 @@ public class CameraTests : Game
         Assert.True(Cam.GetComponent<DamageEventCamera>().enabled);
         Assert.True(Cam.GetComponent<FirstPersonCameraHandler>().enabled);
         Assert.False(Cam.GetComponent<CameraBuildingMovement>().enabled);
+        Host.Key(KeyCode.C);
         Host.Key(KeyCode.Escape);
         Assert.False(Cam.GetComponent<DamageEventCamera>().enabled);
+        Assert.False(Cam.GetComponent<PlaybackViewCam>().enabled || Cam.GetComponent<MouseLook>().enabled);
         Assert.True(Host.FramesUntil(() => Vector3.Distance(Cam.position, home) < 1.5f, 300));
         Assert.True(Cam.GetComponent<CameraBuildingMovement>().enabled);
     }

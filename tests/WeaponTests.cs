@@ -65,6 +65,16 @@ public class WeaponTests : Game
     }
 
     [Fact]
+    public void ExplosionInTheFrameAUnitSpawnsTakesOnlyItsDamage()
+    {
+        Explosion blast = Fire<Explosion>("Explosion", new Vector3(0, 1.5f, 0));
+        blast.dmg = 10;
+        UnitHandler knight = Spawn(Knight, 1, Vector3.zero);
+        Host.Frames(1);
+        Assert.False(knight.dead);
+    }
+
+    [Fact]
     public void ExplosionStunStopsWalking()
     {
         OpenSandbox();
@@ -78,15 +88,19 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void ArrowStopsAtArmorAndKillsUnarmored()
+    public void ArrowStopsAtArmorPassesSwordsAndKillsUnarmored()
     {
         UnitHandler knight = Spawn(Knight, 1, Vector3.zero);
         UnitHandler peasant = Spawn(Peasant, 1, new Vector3(5, 0, 0));
+        UnitHandler swordsman = Spawn(Peasant, 1, new Vector3(10, 0, 0));
         Projectile atKnight = Fire<Projectile>("ArrowHwacha", new Vector3(0, 1, -1.5f));
         Projectile atPeasant = Fire<Projectile>("ArrowHwacha", new Vector3(5, 1, -1.5f));
-        atKnight.dmg = atPeasant.dmg = 1000;
+        Projectile atSword = Fire<Projectile>("ArrowHwacha", new Vector3(10.5f, 1.15f, -0.5f));
+        atKnight.dmg = atPeasant.dmg = atSword.dmg = 1000;
         Host.Frames(2);
 
+        Assert.False(swordsman.dead);
+        Assert.Null(atSword.transform.parent);
         Assert.False(knight.dead);
         Assert.Equal(500, atKnight.attackForce);
         Assert.Same(knight.anim.torso.transform, atKnight.transform.parent);
