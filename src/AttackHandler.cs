@@ -85,7 +85,6 @@ public class AttackHandler : MonoBehaviour
         {
             mCurrentAttack[i].Attack2();
         }
-        // The secondary reset also uses rate, not rate2.
-        attackCounter2 = UnityEngine.Random.Range(0, rate / 10);
+        attackCounter2 = UnityEngine.Random.Range(0, rate2 / 10);
     }
 }

@@ -108,8 +108,8 @@ public class BehaviorTree<T>
             m_counter += Period;
             if (Root != null)
             {
-                // Each catch-up tick is passed the full frame dt, not the period.
-                m_root.Tick(Context, dt);
+                // Each catch-up tick is passed the period it stands for.
+                m_root.Tick(Context, Period);
             }
         }
     }

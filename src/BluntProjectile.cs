@@ -128,7 +128,8 @@ public class BluntProjectile : ProjectileBase
                     vel.y = transform.forward.y * addParticleVelocity;
                     vel.z = transform.forward.z * addParticleVelocity;
                 }
-                WeaponSoundHandler.Instance.DoStrikeSoundEvent(o, mSoundToPlay);
+                if (WeaponSoundHandler.Instance)
+                    WeaponSoundHandler.Instance.DoStrikeSoundEvent(o, mSoundToPlay);
             }
         }
 

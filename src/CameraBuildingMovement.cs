@@ -100,23 +100,23 @@ public class CameraBuildingMovement : MonoBehaviour {
         }
 
         //Up and Down
-        if (Input.mousePosition.y / Screen.currentResolution.height > 0.99 || Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow))
+        if (Input.mousePosition.y / Screen.height > 0.99 || Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow))
         {
             mInput.z = 1;
         }
 
-        if (Input.mousePosition.y / Screen.currentResolution.height < 0.01 || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow))
+        if (Input.mousePosition.y / Screen.height < 0.01 || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow))
         {
             mInput.z = -1;
         }
 
         //Left and Right
-        if (Input.mousePosition.x / Screen.currentResolution.width > 0.99 || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
+        if (Input.mousePosition.x / Screen.width > 0.99 || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
         {
             mInput.x = 1;
         }
 
-        if (Input.mousePosition.x / Screen.currentResolution.width < 0.01 || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
+        if (Input.mousePosition.x / Screen.width < 0.01 || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
         {
             mInput.x = -1;
         }

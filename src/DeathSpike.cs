@@ -10,8 +10,6 @@ public class DeathSpike : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-        // Start gets the spike's own body, but SendTarget replaces it with the target unit's body
-        // if it is called first.
         rig = GetComponentInChildren<Rigidbody>();
 
         StartCoroutine(Spike());
@@ -37,6 +35,6 @@ public class DeathSpike : MonoBehaviour {
 
     public void SendTarget(UnitHandler handler)
     {
-        rig = handler.target.root.GetComponentInChildren<Rigidbody>();
+        target = handler.target.root.GetComponentInChildren<Rigidbody>();
     }
 }

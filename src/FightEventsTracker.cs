@@ -139,7 +139,7 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         {
             mRecentDamage = 0f;
             mDamagekCheckDone = false;
-            return;
+            mDamageAmountsLogged = 0;
         }
 
 
@@ -149,27 +149,29 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         }
 
 
-        // The check stops on the first event older than the window, or on the last event, which is
-        // also never counted. With 5 events and none stale, only events 1 to 3 are summed.
-        if (damageEvent.P_TimeStamp < Time.time - mTimeToCheckDamage || i >= mAllDamageEvents.Count - 1)
+        // The check stops on the first event older than the window, or after the last event, and
+        // averages the events it added.
+        bool stale = damageEvent.P_TimeStamp < Time.time - mTimeToCheckDamage;
+        if (!stale)
+        {
+            //Damage check
+            mRecentDamage += damageEvent.P_Amount;
+            mDamageAmountsLogged++;
+        }
+
+        if (stale || i >= mAllDamageEvents.Count - 1)
         {
             mDamagekCheckDone = true;
 
 
-            if (i != 0) //Avoid hardzero
+            if (mDamageAmountsLogged != 0) //Avoid hardzero
             {
-                // The sum is divided by i, the index it stopped at, not by how many events were
-                // added. With 4 events summing 60, stopping at i = 5 gives 12.
-                mRecentDamage /= i;
+                mRecentDamage /= mDamageAmountsLogged;
             }
 
             
             return;
         }
-
-        //Damage check
-        mRecentDamage += damageEvent.P_Amount;
-        mDamageAmountsLogged++;
     }
 
     private void CheckBattleCenter(DamageEvent damageEvent, int i, int count)
@@ -179,7 +181,7 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         {
             mBattleCenter = Vector3.zero;
             mBattleCenterCheckDone = false;
-            return;
+            mBattlePosLogged = 0;
         }
 
         if (mBattleCenterCheckDone)
@@ -189,24 +191,27 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
 
         // Same stop rule as the damage check. Events are only appended in arrival order, so once
         // one is stale every event before it is stale too.
-        if (damageEvent.P_TimeStamp < Time.time - mTimeToCheckBattleCenter || i >= mAllDamageEvents.Count - 1)
+        bool stale = damageEvent.P_TimeStamp < Time.time - mTimeToCheckBattleCenter;
+        if (!stale)
+        {
+            //BC check
+            mBattleCenter += damageEvent.P_Position;
+            mBattlePosLogged++;
+        }
+
+        if (stale || i >= mAllDamageEvents.Count - 1)
         {
             mBattleCenterCheckDone = true;
             
-            if(i != 0) //Avoid hardzero
+            if(mBattlePosLogged != 0) //Avoid hardzero
             {
-                // Divides by the stop index to get an average position. If fewer than two events
-                // are in the list, the center stays at Vector3.zero.
-                mBattleCenter /= i;
+                // The average position of the events added; with none the center stays at
+                // Vector3.zero.
+                mBattleCenter /= mBattlePosLogged;
             }
 
             return;
         }
-
-
-        //BC check
-        mBattleCenter += damageEvent.P_Position;
-        mBattlePosLogged++;
     }
 
     private void CheckEventWatchState()
@@ -265,10 +270,6 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
 
     private void UpdateByState()
     {
-        // This runs in every state, so BattleZoomIn also sets the camera mode to Unmovable and
-        // starts a lerp to the default pose each frame.
-        MoveCameraToDefaultPos();
-
         switch (mEventWatchState)
         {
             case EventWatchState.Default:

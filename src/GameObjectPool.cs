@@ -10,8 +10,8 @@ public class GameObjectPool : MonoBehaviour
  
     private void Awake()
     {
-        // Creates the whole pool up front in Awake. The objects are not parented to the pool until
-        // they have been returned once.
+        // Creates the whole pool up front in Awake, inactive. The objects are not parented to the
+        // pool until they have been returned once.
         while(m_available.Count < m_initialPoolSize)
         {
             CreatePoolObject();
@@ -20,7 +20,9 @@ public class GameObjectPool : MonoBehaviour
      
     private void CreatePoolObject()
     {
-        m_available.Enqueue(Instantiate(m_prefab));
+        GameObject go = Instantiate(m_prefab);
+        go.SetActive(false);
+        m_available.Enqueue(go);
     }
  
     void Start () {

@@ -16,7 +16,7 @@ public class InterpolateFixer : MonoBehaviour {
 		{
 			rig.interpolation = RigidbodyInterpolation.Interpolate;
 		}
-		else if (rig.interpolation != RigidbodyInterpolation.Interpolate)
+		else if (Time.timeScale >= .5f && rig.interpolation == RigidbodyInterpolation.Interpolate)
 		{
 			rig.interpolation = RigidbodyInterpolation.None;
 		}

@@ -125,13 +125,13 @@ public class KeepShitInView : MonoBehaviour {
 
 		mBattleFieldCenter.transform.position = lookPos;
 
-		Debug.DrawLine(lookPos, mBattleFieldCenter.TransformPoint(mBattleFieldCenter.transform.forward * -1 * mMaxZoomIn));
+		Debug.DrawLine(lookPos, mBattleFieldCenter.TransformPoint(Vector3.forward * -1 * mMaxZoomIn));
 		Debug.Log(lookPos + " " + mBattleFieldCenter.transform.right * -1 * mMaxZoomIn);
 		mTestPoint.position = lookPos;
 
 		// Each frame starts from the closest zoom, mMaxZoomIn units behind the centre along its
 		// forward axis.
-		transform.position = mBattleFieldCenter.TransformPoint(mBattleFieldCenter.transform.forward * -1 * mMaxZoomIn);
+		transform.position = mBattleFieldCenter.TransformPoint(Vector3.forward * -1 * mMaxZoomIn);
 
 		//iterate		
 		//zoom out settle in the same frame

@@ -61,9 +61,7 @@ public class Lerper : MonoBehaviour {
 
 	private void MoveToRot() 
     {
-        // Compares Euler angles, so equal rotations written as 0 and 360 degrees still count as
-        // unequal and keep lerping.
-        if ( Vector3.Distance( transform.rotation.eulerAngles , P_TargetRotation.eulerAngles ) > 0.1f && P_MovingRotation )
+        if ( Quaternion.Angle( transform.rotation , P_TargetRotation ) > 0.1f && P_MovingRotation )
         {
             transform.rotation = Quaternion.Lerp( transform.rotation, P_TargetRotation, DTime() * mRotSpeed );
         }
@@ -76,15 +74,14 @@ public class Lerper : MonoBehaviour {
 
     private void MoveToPos()
     {
-        // Stops within 1 unit without snapping, so the object may rest up to 1 unit short;
-        // FinishTranslation snaps.
+        // Snaps exactly onto the target once within 1 unit.
         if (Vector3.Distance(transform.position, P_TargetPosition) > 1f && P_MovingPosition)
 		{   
             transform.position = Vector3.Lerp(transform.position, P_TargetPosition, DTime() * mMoveSpeed);
 		}
         else
         {
-            QuitTranslation();
+            FinishTranslation();
         }
     }
 

@@ -27,6 +27,7 @@ public class PlaySoundLoopWhileAlive : MonoBehaviour {
 
     void OnEnable()
     {
+        mIsActive = true;
         if (soundLoopToPlay == null)
         {
             Debug.LogError("Soundtoplay is Null Expecting sound on: " + gameObject.name);

@@ -52,6 +52,7 @@ public class Projectile : ProjectileBase {
 	public float rayLength = 2f;
     [HideInInspector]
     public Transform childOf;
+    Transform lastHit;
 	void Update()
     {
 		// Only pierce projectiles do hit detection here.
@@ -74,7 +75,7 @@ public class Projectile : ProjectileBase {
 				if (info.collider.transform.GetComponent<ArmorTag> () == null && info.collider.transform.tag == "weapon") // ignore weapon collisions
 					continue;
 
-                if (info.transform.root == childOf) // ignore self
+                if (info.transform.root == childOf || info.transform.root == lastHit) // ignore self and what was already pierced
                     continue;
 
                 // The first valid hit is kept unless an armor hit follows. Armor takes precedence
@@ -92,7 +93,7 @@ public class Projectile : ProjectileBase {
 		} else {
 			RaycastHit[] rays = Physics.SphereCastAll (new Ray (transform.position, transform.forward), size, rayLength, mask); // if size is above zero, then do spherecast
 			foreach (RaycastHit info in rays) {
-                if (info.transform.root == childOf) // ignore self
+                if (info.transform.root == childOf || info.transform.root == lastHit) // ignore self and what was already pierced
                     continue;
                 if (ray.transform == null)
 					ray = info;
@@ -113,6 +114,7 @@ public class Projectile : ProjectileBase {
 				used = true;
 			}
 			NumOfPierce--;
+			lastHit = ray.transform.root;
 
             CheckForGroundHit(ray);
 

@@ -54,10 +54,9 @@ public class TestManager : NetworkBehaviour
     }
 
     /// <summary>
-    /// ClientCallback makes this run only where a client is active, so a server without a local
-    /// client sends no RPC.
+    /// ServerCallback makes this run only on the server, which sends the RPC to the clients.
     /// </summary>
-    [ClientCallback]
+    [ServerCallback]
     public void CallbackHandleCommand(Vector3 value)
     {
         Debug.Log("Calling back to client to handle command.");
@@ -80,7 +79,7 @@ public class TestManager : NetworkBehaviour
         CallbackHandlePeasantCommand(isRed);
     }
 
-    [ClientCallback]
+    [ServerCallback]
     public void CallbackHandlePeasantCommand(bool isRed)
     {
         Debug.Log("Calling back to client to handle peasant command.");
@@ -94,7 +93,7 @@ public class TestManager : NetworkBehaviour
         var spawns = isRed ? FindObjectOfType<RedSpawnTAG>().transform.position : FindObjectOfType<BlueSpawnTAG>().transform.position;
         Debug.Log("rpcSpawn Peasant was called!");
         // Runs on every client, so each one instantiates its own local copy of the unit.
-        var unitObj = Resources.Load("Units\\Misc\\NetPeasant");
+        var unitObj = Resources.Load("Units/Misc/NetPeasant");
         GameObject unit = (GameObject)Instantiate(unitObj, spawns, Quaternion.identity);
         // Only the server enables every behaviour and marks the unit grounded. Elsewhere
         // components keep the prefab's state.

@@ -41,16 +41,15 @@ public class TriggerDamage : MonoBehaviour
             return;
         }
 
-        // When lifeTime runs out, the cooldown timer stops advancing.
+        // dmgNow is true for one frame per cd seconds. With cd 0.3, stay damage lands at most
+        // about every 0.3 s. When lifeTime runs out, stay damage stops.
+        dmgNow = false;
         lifeTime -= Time.deltaTime;
         if (lifeTime < 0)
         {
             return;
         }
 
-        // dmgNow is true for one frame per cd seconds. With cd 0.3, stay damage lands at most
-        // about every 0.3 s.
-        dmgNow = false;
         counter -= Time.deltaTime;
 
         if (counter < 0)

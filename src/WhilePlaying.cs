@@ -76,7 +76,7 @@ public class WhilePlaying : MonoBehaviour
     private IEnumerator GameOver(bool team1Won)
     {
         if (IsGameOver)
-            yield return null;
+            yield break;
 
         mGameOver = true;
         float counter = 0;
@@ -97,7 +97,7 @@ public class WhilePlaying : MonoBehaviour
         {
             STOP_FLAG = false;
             mGameOver = false;
-            yield return null;
+            yield break;
         }
 
         bool isPlaying = StartManager.Instance.Playing;

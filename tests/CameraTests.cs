@@ -16,11 +16,11 @@ public class CameraTests : Game
         Host.Click("StartButton");
     }
 
-    static void Hit(int times)
+    static void Hit(int times, float amount = 40, float z = 4)
     {
         for (int i = 0; i < times; i++)
         {
-            Tracker.RegisterDamage(new DamageEvent("physical", 40, new Vector3(0, 0, 4)));
+            Tracker.RegisterDamage(new DamageEvent("physical", amount, new Vector3(0, 0, z)));
         }
         Host.Frames(1);
     }
@@ -54,7 +54,7 @@ public class CameraTests : Game
         Host.Key(KeyCode.Escape);
         Assert.False(Cam.GetComponent<DamageEventCamera>().enabled);
         Assert.False(Cam.GetComponent<PlaybackViewCam>().enabled || Cam.GetComponent<MouseLook>().enabled);
-        Assert.True(Host.FramesUntil(() => Vector3.Distance(Cam.position, home) < 1.5f, 300));
+        Assert.True(Host.FramesUntil(() => Cam.position == home, 300));
         Assert.True(Cam.GetComponent<CameraBuildingMovement>().enabled);
     }
 
@@ -103,14 +103,16 @@ public class CameraTests : Game
     {
         StartBattle(1);
         Tracker.enabled = true;
-        Hit(5);
+        Hit(2, 20, 0);
         Assert.Equal(1, Time.timeScale);
-        Hit(1);
+        Hit(2, 50, 8);
         Assert.Equal(0.6f, Time.timeScale);
-        Assert.Equal(new Vector3(0, 0, 3.2f), Host.Find("BattleCenter").transform.position);
-        float far = Vector3.Distance(Cam.position, new Vector3(0, 0, 3.2f));
+        Assert.Equal(new Vector3(0, 0, 4), Host.Find("BattleCenter").transform.position);
+        float far = Vector3.Distance(Cam.position, new Vector3(0, 0, 4));
+        Host.Key(KeyCode.V);
         Host.Frames(10);
-        Assert.True(Vector3.Distance(Cam.position, new Vector3(0, 0, 3.2f)) < far - 1);
+        Assert.True(Vector3.Distance(Cam.position, new Vector3(0, 0, 4)) < far - 1);
+        Assert.Equal(DamageEventCamera.CameraMode.Rotating, Cam.GetComponent<DamageEventCamera>().P_CameraMode);
 
         Assert.True(Host.FramesUntil(() => Host.Find("Done") != null, 6000));
         Host.Frames(300);
@@ -149,11 +151,14 @@ public class CameraTests : Game
     {
         StartBattle(0);
         GameObject keep = Cam.parent.Find("KeepInViewCam").gameObject;
+        Transform center = Host.Find("KeepInViewCenter").transform;
+        center.rotation = Quaternion.Euler(0, 90, 0);
         keep.SetActive(true);
         Host.Frames(1);
         UnitHandler[] units = Object.FindObjectsOfType<UnitHandler>();
         Vector3 mid = (units[0].Position + units[1].Position) / 2;
-        Assert.True(Vector3.Distance(mid, Host.Find("KeepInViewCenter").transform.position) < 0.1f);
+        Assert.True(Vector3.Distance(mid, center.position) < 0.1f);
+        Assert.True(center.InverseTransformPoint(keep.transform.position).z < -1);
         foreach (UnitHandler unit in units)
         {
             Vector3 v = keep.GetComponent<Camera>().WorldToViewportPoint(unit.Position);

@@ -22,7 +22,7 @@ public class PoolTests : Game
     [Fact]
     public void FetchHandsOutPooledObjectsAndReturnTakesThemBack()
     {
-        Assert.Equal(2, Balls());
+        Assert.Equal(0, Balls());
         GameObject a = pool.Fetch(), b = pool.Fetch();
         Assert.NotSame(a, b);
         Assert.Equal(2, Balls());

@@ -64,6 +64,13 @@ public class SandboxBattleTests : Game
         Assert.Equal(2, Layout.Units.Count);
 
         Host.Click("StartButton");
+        Assert.True(Host.FramesUntil(() => WhilePlaying.IsGameOver, 6000));
+        Input.SetKey(KeyCode.Escape, true);
+        Host.Frames(1);
+        Input.SetKey(KeyCode.Escape, false);
+        Host.Click("StartButton");
+        Host.Frames(30);
+        Assert.Null(Host.Find("Done"));
         Assert.True(Host.FramesUntil(() => Host.Find("Done") != null, 6000));
         Host.Key(KeyCode.Escape);
         Assert.Null(Host.Find("Done"));

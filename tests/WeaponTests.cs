@@ -87,6 +87,27 @@ public class WeaponTests : Game
         Assert.True(walker.Position.z > 1);
     }
 
+    class SecondAttackCounter : AttackTypeBase
+    {
+        public int count;
+        public override void Attack() { }
+        public override void Attack2() { count++; }
+        public override void CloseAttack() { }
+    }
+
+    [Fact]
+    public void SecondAttackKeepsItsOwnRate()
+    {
+        UnitHandler red = Spawn(Peasant, 1, Vector3.zero);
+        Spawn(Peasant, 2, new Vector3(0, 0, 1.5f));
+        red.GetComponent<UnitUIInfo>().attackSpeed = 5;
+        red.GetComponent<AttackHandler>().rate2 = 0.1f;
+        SecondAttackCounter counter = red.gameObject.AddComponent<SecondAttackCounter>();
+        Assert.True(Host.FramesUntil(() => red.attacking, 100));
+        Host.Frames(50);
+        Assert.InRange(counter.count, 1, 11);
+    }
+
     [Fact]
     public void ArrowStopsAtArmorPassesSwordsAndKillsUnarmored()
     {
@@ -97,6 +118,9 @@ public class WeaponTests : Game
         Projectile atPeasant = Fire<Projectile>("ArrowHwacha", new Vector3(5, 1, -1.5f));
         Projectile atSword = Fire<Projectile>("ArrowHwacha", new Vector3(10.5f, 1.15f, -0.5f));
         atKnight.dmg = atPeasant.dmg = atSword.dmg = 1000;
+        UnitHandler pierced = Spawn(Peasant, 1, new Vector3(15, 0, 0));
+        Projectile piercing = Fire<Projectile>("ArrowHwacha", new Vector3(15, 1, -1.5f));
+        piercing.NumOfPierce = 2;
         Host.Frames(2);
 
         Assert.False(swordsman.dead);
@@ -105,6 +129,35 @@ public class WeaponTests : Game
         Assert.Equal(500, atKnight.attackForce);
         Assert.Same(knight.anim.torso.transform, atKnight.transform.parent);
         Assert.True(Crossed(peasant));
+        Assert.False(pierced.dead);
+        Assert.Equal(1, piercing.NumOfPierce);
+    }
+
+    [Fact]
+    public void FireTriggerBurnsUntilItsLifeEnds()
+    {
+        UnitHandler peasant = Spawn(Peasant, 1, Vector3.zero);
+        GameObject fire = new GameObject("Fire");
+        fire.transform.position = new Vector3(0, 1, 0);
+        fire.AddComponent<BoxCollider>().isTrigger = true;
+        TriggerDamage burn = fire.AddComponent<TriggerDamage>();
+        burn.dmg = 20;
+        burn.lifeTime = 0.03f;
+        Host.Frames(30);
+        Assert.False(peasant.dead);
+    }
+
+    [Fact]
+    public void DeathSpikePinsTheUnitsTarget()
+    {
+        UnitHandler red = Spawn(Peasant, 1, Vector3.zero);
+        UnitHandler blue = Spawn(Peasant, 2, new Vector3(0, 0, 5));
+        Host.Frames(1);
+        GameObject spike = new GameObject("Spike");
+        spike.AddComponent<Rigidbody>();
+        spike.AddComponent<DeathSpike>().SendTarget(red);
+        Host.Frames(15);
+        Assert.Same(blue.anim.torso, spike.GetComponent<FixedJoint>().connectedBody);
     }
 
     [Fact]

@@ -1,17 +1,10 @@
-// Stand-ins for UnityEngine.Screen, Resolution, Cursor and Application.
+// Stand-ins for UnityEngine.Screen, Cursor and Application.
 namespace UnityEngine
 {
-	public struct Resolution
-	{
-		public int width { get; internal set; }
-		public int height { get; internal set; }
-	}
-
 	public static class Screen
 	{
 		public static int width => 1920;
 		public static int height => 1080;
-		public static Resolution currentResolution => new Resolution { width = width, height = height };
 	}
 
 	public enum CursorLockMode

@@ -38,7 +38,7 @@ namespace UnityEngine.Networking
 	}
 
 	[AttributeUsage(AttributeTargets.Method)]
-	public sealed class ClientCallbackAttribute : Attribute
+	public sealed class ServerCallbackAttribute : Attribute
 	{
 	}
 }

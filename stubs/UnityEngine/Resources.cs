@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		static readonly List<KeyValuePair<string, Object>> s_assets = new List<KeyValuePair<string, Object>>();
 
-		static string Key(string path) => path.Replace('\\', '/').Trim('/').ToLowerInvariant();
+		static string Key(string path) => path.Trim('/').ToLowerInvariant();
 
 		// A registered GameObject becomes an asset: out of the scene, never awake, not found by Find*.
 		public static void Register(string path, Object asset)

@@ -126,6 +126,13 @@ namespace UnityEngine
 				a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
 
+		// The angle in degrees between two rotations, 0..180.
+		public static float Angle(Quaternion a, Quaternion b)
+		{
+			float dot = MathF.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
+			return dot >= 1f ? 0f : 2f * MathF.Acos(dot) * Mathf.Rad2Deg;
+		}
+
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
