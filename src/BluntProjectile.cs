@@ -81,8 +81,7 @@ public class BluntProjectile : ProjectileBase
         {
             if (counter < 0)
             {
-                Quaternion q = transform.rotation;
-                Quaternion q2 = q;
+                Quaternion spawnRotation = transform.rotation;
 
                 if (col.transform.root.tag != "Unit")
                 {
@@ -90,16 +89,16 @@ public class BluntProjectile : ProjectileBase
                     {
                         // The effect faces along the contact normal unless forwardSpawn is set;
                         // velocity and straight-up options override it in that order.
-                        q2 = Quaternion.LookRotation(col.contacts[0].normal);
+                        spawnRotation = Quaternion.LookRotation(col.contacts[0].normal);
                     }
                     if (veclocitySpawn)
                     {
 
-                        q2 = Quaternion.LookRotation(rig.velocity);
+                        spawnRotation = Quaternion.LookRotation(rig.velocity);
                     }
                     if (straightUpSpawn)
                     {
-                        q2 = Quaternion.identity;
+                        spawnRotation = Quaternion.identity;
                     }
                 }
                 else if (onlyGround) return;
@@ -112,7 +111,7 @@ public class BluntProjectile : ProjectileBase
                 }
                 else done = true;
 
-                var o = (GameObject)Instantiate(Resources.Load(effectName), col.contacts[0].point, q2);
+                var effect = (GameObject)Instantiate(Resources.Load(effectName), col.contacts[0].point, spawnRotation);
 
                 // effectCD sets the minimum time between spawned effects.
                 counter = effectCD;
@@ -121,7 +120,7 @@ public class BluntProjectile : ProjectileBase
                 {
                     // This requires the effect prefab to have a ParticleSpeed component on an
                     // object that also has a ParticleSystem.
-                    var part = o.GetComponentInChildren<ParticleSpeed>().GetComponent<ParticleSystem>();
+                    var part = effect.GetComponentInChildren<ParticleSpeed>().GetComponent<ParticleSystem>();
 
                     var vel = part.velocityOverLifetime;
                     vel.x = transform.forward.x * addParticleVelocity;
@@ -129,7 +128,7 @@ public class BluntProjectile : ProjectileBase
                     vel.z = transform.forward.z * addParticleVelocity;
                 }
                 if (WeaponSoundHandler.Instance)
-                    WeaponSoundHandler.Instance.DoStrikeSoundEvent(o, mSoundToPlay);
+                    WeaponSoundHandler.Instance.DoStrikeSoundEvent(effect, mSoundToPlay);
             }
         }
 

@@ -4,14 +4,14 @@ using UnityEngine.Events;
 public class CollideEvent : MonoBehaviour
 {
     public UnityEvent myCollisionEvent;
-    UnitHandler h;
+    UnitHandler handler;
     public bool hasTeam = true;
 
     // Use this for initialization
     void Start()
     {
         if(hasTeam)
-            h = transform.root.GetComponent<UnitHandler>();
+            handler = transform.root.GetComponent<UnitHandler>();
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class CollideEvent : MonoBehaviour
         {
             if(hasTeam)
             {
-                if (otherHandler.team != h.team && myCollisionEvent != null)
+                if (otherHandler.team != handler.team && myCollisionEvent != null)
                     myCollisionEvent.Invoke();
             }
             else

@@ -27,7 +27,7 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
 
     private float mRecentDamage = 0;
 
-    private bool mDamagekCheckDone = false;
+    private bool mDamageCheckDone = false;
 
     private int mDamageAmountsLogged = 0;
 
@@ -138,12 +138,12 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         if (i == 0)
         {
             mRecentDamage = 0f;
-            mDamagekCheckDone = false;
+            mDamageCheckDone = false;
             mDamageAmountsLogged = 0;
         }
 
 
-        if (mDamagekCheckDone)
+        if (mDamageCheckDone)
         {
             return;
         }
@@ -161,7 +161,7 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
 
         if (stale || i >= mAllDamageEvents.Count - 1)
         {
-            mDamagekCheckDone = true;
+            mDamageCheckDone = true;
 
 
             if (mDamageAmountsLogged != 0) //Avoid hardzero

@@ -51,7 +51,7 @@ public class FirstPersonCameraHandler : MonoBehaviour
 	        return;
 	    }
 
-        SearchForFirtPersonTarget();
+        SearchForFirstPersonTarget();
 	}
 
     /// <summary>
@@ -59,7 +59,7 @@ public class FirstPersonCameraHandler : MonoBehaviour
     /// FirstPersonCameraTarget attaches the view to it; hitting anything else, or nothing,
     /// detaches.
     /// </summary>
-    private void SearchForFirtPersonTarget()
+    private void SearchForFirstPersonTarget()
     {
         if (Input.GetMouseButtonDown(1))
         {

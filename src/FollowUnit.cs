@@ -56,12 +56,12 @@ public class FollowUnit : MonoBehaviour
     /// </summary>
     public void RecieveMouseInput(Vector3 newMouseRot)
     {
-        float geneticSpeed = 0.5f;
+        float rotationSpeed = 0.5f;
 
-        target.Rotate(Vector3.up, newMouseRot.x * geneticSpeed, Space.World);
-        target.Rotate(Vector3.right, -newMouseRot.y * geneticSpeed, Space.Self);
+        target.Rotate(Vector3.up, newMouseRot.x * rotationSpeed, Space.World);
+        target.Rotate(Vector3.right, -newMouseRot.y * rotationSpeed, Space.Self);
 
-        transform.Rotate(Vector3.up, newMouseRot.x * geneticSpeed, Space.World);
-        transform.Rotate(Vector3.right, -newMouseRot.y * geneticSpeed, Space.Self);
+        transform.Rotate(Vector3.up, newMouseRot.x * rotationSpeed, Space.World);
+        transform.Rotate(Vector3.right, -newMouseRot.y * rotationSpeed, Space.Self);
     }
 }

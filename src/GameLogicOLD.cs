@@ -139,7 +139,7 @@ public class GameLogicOLD : MonoBehaviour
     GameObject mLevelRoot;
     GameObject mGameOverScreen;
 
-    bool mInitinialized = false;
+    bool mInitialized = false;
 
     GamePhaseMode mGamePhaseMode;
     /// <summary>
@@ -236,7 +236,7 @@ public class GameLogicOLD : MonoBehaviour
 
     public bool P_Initialized
     {
-        get { return mInitinialized; }
+        get { return mInitialized; }
     }
 
     public void StartMenu()
@@ -305,7 +305,7 @@ public class GameLogicOLD : MonoBehaviour
     private IEnumerator SetInit()
     {
         yield return new WaitForSeconds(4);
-        mInitinialized = true;
+        mInitialized = true;
     }
 
 

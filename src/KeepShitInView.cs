@@ -64,7 +64,6 @@ public class KeepShitInView : MonoBehaviour {
 		// checked against the greatest.
 		greatestX = units[0];
 		leastX = units[0];
-		int ind = 0;
 		foreach (var unit in units)
 		{
 			if (unit.Position.x < leastX.Position.x)
@@ -85,16 +84,16 @@ public class KeepShitInView : MonoBehaviour {
 
 	private Vector3 MiddleOfUnits(UnitHandler[] units)
 	{
-		Vector3 val;
+		Vector3 sum;
 		int index;
-		val = new Vector3();
+		sum = new Vector3();
 		index = 0;
 		for (; index < units.Length; index++)
 		{
-			val += units[index].Position;
+			sum += units[index].Position;
 		}
 		// An empty team gives zero over zero, a NaN centre.
-		return val / index;
+		return sum / index;
 	}
 
 	private Vector3 MiddleOfDudes()

@@ -175,15 +175,15 @@ public class PlacementMenu : MonoBehaviour {
 	/// A unit submit uses the unitPath set by the last hovered unit, not the submitted button
 	/// itself.
 	/// </summary>
-	public void OnSubmit(BaseEventData b)
+	public void OnSubmit(BaseEventData data)
 	{
-		if(b.selectedObject.GetComponent<UnitButton>())
+		if(data.selectedObject.GetComponent<UnitButton>())
 			builder.SetUnit(unitPath);
 
-		if(b.selectedObject.GetComponent<FactionButton>())
+		if(data.selectedObject.GetComponent<FactionButton>())
         { 
-			CheckConditionBase check = b.selectedObject.GetComponent<CheckConditionBase>();
-            ClickFaction(b.selectedObject.name, check);
+			CheckConditionBase check = data.selectedObject.GetComponent<CheckConditionBase>();
+            ClickFaction(data.selectedObject.name, check);
         }
 	}
 
@@ -202,49 +202,49 @@ public class PlacementMenu : MonoBehaviour {
         }
 		unitButtons.Clear ();
 		
-		var obj = Resources.LoadAll("Units/" + faction);
+		var prefabs = Resources.LoadAll("Units/" + faction);
 		
 		// Bubble sort by Cost, cheapest first: n passes of n-1 neighbour compares, so costs
 		// 30,10,20 become 10,20,30. A prefab without UnitUIInfo is never moved from the left side
 		// of a pair.
-		for (int k = 0; k < obj.Length; k++)
+		for (int k = 0; k < prefabs.Length; k++)
         {
-            for (int i = 0; i < obj.Length - 1; i++)
+            for (int i = 0; i < prefabs.Length - 1; i++)
             {
-                GameObject swap = (GameObject)obj[i];
+                GameObject swap = (GameObject)prefabs[i];
                 UnitUIInfo swapUnit = swap.GetComponent<UnitUIInfo>();
-                GameObject swapWith = (GameObject)obj[i + 1];
+                GameObject swapWith = (GameObject)prefabs[i + 1];
                 UnitUIInfo swapWithUnit = swapWith.GetComponent<UnitUIInfo>();
                 if (swapUnit == null)
                     continue;
 
                 if (swapUnit.Cost > swapWithUnit.Cost)
 				{
-                    var t = obj[i + 1];
-                    obj[i + 1] = obj[i];
-                    obj[i] = t;
+                    var t = prefabs[i + 1];
+                    prefabs[i + 1] = prefabs[i];
+                    prefabs[i] = t;
                 }
             }
         }
 		
-		for (int i = 0; i < obj.Length; i++)
+		for (int i = 0; i < prefabs.Length; i++)
         {
-			GameObject pref = (GameObject)obj[i];
+			GameObject pref = (GameObject)prefabs[i];
 			UnitUIInfo info = pref.GetComponent<UnitUIInfo>();
-			GameObject apa = Instantiate(buttonCellPrefab);
+			GameObject cell = Instantiate(buttonCellPrefab);
 			// Parenting with false keeps the prefab's local values so the grid lays it out.
-			apa.SetActive(true);
-            apa.transform.SetParent (buttonGrid.transform,false);
+			cell.SetActive(true);
+            cell.transform.SetParent (buttonGrid.transform,false);
 
-	        Transform thumbnail = apa.GetComponentInChildren<UnitThumbnailTAG>().transform;
+	        Transform thumbnail = cell.GetComponentInChildren<UnitThumbnailTAG>().transform;
             
             // SET PRICE
-            Text costText = apa.GetComponentInChildren<Text>();
+            Text costText = cell.GetComponentInChildren<Text>();
             costText.text = info.Cost.ToString();
 
             thumbnail.GetComponent<Image> ().sprite = info.thumbnail;
-			unitButtons.Add(apa.GetComponentInChildren<UnitButton>());
-            apa.GetComponentInChildren<UnitButton>().AddInfo (pref.GetComponent<UnitUIInfo>());
+			unitButtons.Add(cell.GetComponentInChildren<UnitButton>());
+            cell.GetComponentInChildren<UnitButton>().AddInfo (pref.GetComponent<UnitUIInfo>());
             
 		}
 	}
@@ -262,7 +262,7 @@ public class PlacementMenu : MonoBehaviour {
         string healthString = loc.GetSinglePhrase(health);
         string speedString  = loc.GetSinglePhrase(speed);
         string attackspeedString = loc.GetSinglePhrase(attackspeed);
-        string loalizedDisplayName = loc.GetSinglePhrase(displayName);
+        string localizedDisplayName = loc.GetSinglePhrase(displayName);
         string localizedDescName = loc.GetSinglePhrase(descName);
         // SET PATH
         unitPath = "Units/" + currentFaction + "/" + info.GetRealName();
@@ -271,7 +271,7 @@ public class PlacementMenu : MonoBehaviour {
         if(info.DisplayName != string.Empty)
             displayNameUpper = info.DisplayName.ToUpper();
 
-        infoText.text = "<b><size=70>"+loalizedDisplayName + "</size></b>" +
+        infoText.text = "<b><size=70>"+localizedDisplayName + "</size></b>" +
                         "" +
                         "\n\n<b>"+ healthString+" </b>" + info.health + "" +
                         "\n<b>" + speedString + " </b>" + info.speed + "" +
@@ -292,14 +292,14 @@ public class PlacementMenu : MonoBehaviour {
 		}
 	}
 
-	public void ClickFaction(string f, CheckConditionBase condition = null)
+	public void ClickFaction(string faction, CheckConditionBase condition = null)
 	{
         // only check if campaign Mode && we've added any condition in the inspector
         if (condition != null)
         {
             if (condition.HasClearedCondition())
             {
-                LoadButtons(f);
+                LoadButtons(faction);
             }
             else
             {
@@ -316,7 +316,7 @@ public class PlacementMenu : MonoBehaviour {
             }
         }else 
         {
-            LoadButtons(f);
+            LoadButtons(faction);
         }
 
         

@@ -121,10 +121,10 @@ public class Projectile : ProjectileBase {
             if (hitSound)
 				hitSound.PlayOneShot (hitSound.clip);
 			if (spawn != string.Empty) {
-				Quaternion rot = transform.rotation;
+				Quaternion spawnRotation = transform.rotation;
 				if(!forwardSpawn)
-					rot = Quaternion.LookRotation(ray.normal);
-				GameObject go = (GameObject)Instantiate(Resources.Load(spawn),ray.point,rot);
+					spawnRotation = Quaternion.LookRotation(ray.normal);
+				GameObject go = (GameObject)Instantiate(Resources.Load(spawn),ray.point,spawnRotation);
 				// Cleared so the spawn effect appears only once.
 				spawn = string.Empty;
 			}
@@ -169,9 +169,8 @@ public class Projectile : ProjectileBase {
 			UnitHandler unit = ray.transform.root.GetComponent<UnitHandler>();
 			if(unit != null)
 			{
-				string hitSound = hitSoundFromParent;
 				if (WeaponSoundHandler.Instance)
-					WeaponSoundHandler.Instance.DoHitEvent (gameObject, hitSound, dmg);
+					WeaponSoundHandler.Instance.DoHitEvent (gameObject, hitSoundFromParent, dmg);
 				unit.TakeDamage(dmg, this.transform.forward, mProjectileName, ray.point);
                 if(NumOfPierce <= 0 && remove)
 					Remove();

@@ -90,18 +90,18 @@ public class TestManager : NetworkBehaviour
     void RpcSpawnPeasant(bool isRed)
     {
         // Needs a RedSpawnTAG and a BlueSpawnTAG object in the scene.
-        var spawns = isRed ? FindObjectOfType<RedSpawnTAG>().transform.position : FindObjectOfType<BlueSpawnTAG>().transform.position;
+        var spawnPosition = isRed ? FindObjectOfType<RedSpawnTAG>().transform.position : FindObjectOfType<BlueSpawnTAG>().transform.position;
         Debug.Log("rpcSpawn Peasant was called!");
         // Runs on every client, so each one instantiates its own local copy of the unit.
         var unitObj = Resources.Load("Units/Misc/NetPeasant");
-        GameObject unit = (GameObject)Instantiate(unitObj, spawns, Quaternion.identity);
+        GameObject unit = (GameObject)Instantiate(unitObj, spawnPosition, Quaternion.identity);
         // Only the server enables every behaviour and marks the unit grounded. Elsewhere
         // components keep the prefab's state.
         if (isServer)
         {
-            foreach (Behaviour m in unit.GetComponentsInChildren<Behaviour>())
+            foreach (Behaviour behaviour in unit.GetComponentsInChildren<Behaviour>())
             {
-                m.enabled = true;
+                behaviour.enabled = true;
             }
             unit.GetComponent<PhysicsAnimation>().grounded = true;    
         }

@@ -52,9 +52,9 @@ public class UIManager : MonoBehaviour
 
 	public void CloseAll()
 	{
-		foreach (UIInfo infos in m_uiInfos.Values)
+		foreach (UIInfo info in m_uiInfos.Values)
 		{
-			SetUIInfo(infos, false);
+			SetUIInfo(info, false);
 		}
 	}
 

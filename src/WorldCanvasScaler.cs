@@ -26,12 +26,12 @@ public class WorldCanvasScaler : CanvasScaler
 
 		float aspect = m_referenceCamera.aspect;
 
-		Vector2 temp = m_transform.sizeDelta;
+		Vector2 sizeDelta = m_transform.sizeDelta;
 
 		// Height stays fixed and width follows it, e.g. height 600 at aspect 1.5 gives width 900.
-		temp.x = temp.y * aspect;
+		sizeDelta.x = sizeDelta.y * aspect;
 
-		m_transform.sizeDelta = temp;
+		m_transform.sizeDelta = sizeDelta;
 
 		base.HandleWorldCanvas();
 	}

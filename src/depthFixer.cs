@@ -14,11 +14,11 @@ public class depthFixer : MonoBehaviour
 
     void Update()
     {
-        RaycastHit RC;
+        RaycastHit hit;
         // Casts a sphere of radius 2 up to 200 units ahead. On a miss the target holds still.
-        if (Physics.SphereCast(transform.position, 2, transform.forward, out RC, 200))
+        if (Physics.SphereCast(transform.position, 2, transform.forward, out hit, 200))
         {
-            target.position = Vector3.Lerp(target.position, RC.point, Time.deltaTime * 5);
+            target.position = Vector3.Lerp(target.position, hit.point, Time.deltaTime * 5);
         }
     }
 }
