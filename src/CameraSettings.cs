@@ -16,13 +16,13 @@ public class CameraSettings : MonoBehaviour
 
         // Each GetComponent must find its effect on this object, or this line throws and stops the
         // settings that follow it.
-        this.GetComponent<AmbientOcclusion>().enabled = opt.SSAO ? true : false;
+        this.GetComponent<AmbientOcclusion>().enabled = opt.SSAO;
 
-        this.GetComponent<Bloom>().enabled = opt.Bloom ? true : false;
+        this.GetComponent<Bloom>().enabled = opt.Bloom;
 
-        this.GetComponent<DepthOfField>().enabled = opt.DepthOfField ? true : false;
+        this.GetComponent<DepthOfField>().enabled = opt.DepthOfField;
 
-        this.GetComponent<AntiAliasing >().enabled = opt.AntiAliasing ? true : false;
+        this.GetComponent<AntiAliasing >().enabled = opt.AntiAliasing;
     }
 
     void OnEnable() {

@@ -256,7 +256,7 @@ public class FightEventsTracker : Singleton<FightEventsTracker>
         mHaxUtilityTransform.LookAt(mBattleCenter);
 
 
-        mDamageEventCamera.LerpToRot(mHaxUtilityTransform.transform.rotation, Time.deltaTime * 2);
+        mDamageEventCamera.LerpToRot(mHaxUtilityTransform.rotation, Time.deltaTime * 2);
 
         // The camera only closes in while it is farther away than mZoomInMaxCloseness, so it stops
         // at about that distance.

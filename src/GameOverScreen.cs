@@ -71,14 +71,14 @@ public class GameOverScreen : MonoBehaviour
         }
 
         MusicHandler.Instance.Win();
-        mWin.gameObject.SetActive(true);
+        mWin.SetActive(true);
         mWon = true;
     }
 
     public void Lose()
     {
         MusicHandler.Instance.Lose();
-        mLose.gameObject.SetActive(true);
+        mLose.SetActive(true);
         mWon = false;
     }
 
